@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class GameControl : MonoBehaviour {
+
+	public static int currentLevel;
+}
