@@ -21,7 +21,7 @@ public class SteeringWheelControl : MonoBehaviour {
 
 	void Start () {
 		
-		wheelSize = wheelSize * Screen.width / 800;
+		wheelSize = wheelSize * Screen.width / Menu.scrWidth;
 		wheelSizeCon = wheelSize;
 		
 		wheelBeingHeld = false;    
